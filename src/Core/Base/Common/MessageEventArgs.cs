@@ -1,0 +1,11 @@
+using System;
+
+namespace Ixdalor.Core.Base.Common
+{
+	public class MessageEventArgs : EventArgs
+	{
+		public MessageEventArgs ()	{}
+		
+		public string Message { get; set;}
+	}
+}

@@ -1,0 +1,6 @@
+internal class EnumerableUtil
+{
+    public EnumerableUtil()
+    {
+    }
+}
