@@ -5,6 +5,8 @@ namespace Ixdalor.Core.Base.Bridge
 {
 	public class CommandResult
 	{
+		public const int SUCCESS = 0;
+
 		public CommandResult(){	}
 		
 		public int retCode;

@@ -7,6 +7,10 @@ namespace Ixdalor.Core.Base.Net{
         public const int SERVER_ERROR = 400;
         public const int REQUEST_TIMEOUT = 408;
 
+        public enum ErrorCode {
+            UnkownErrorCode = -1
+        }
+
         public int Code = -1;
         public string Description;
         public HttpError( int code, string description ) {
