@@ -33,7 +33,7 @@ namespace UnityEngine
 			if (postData != null) {
 				message.Content = new ByteArrayContent(postData);
 			}
-			foreach (DictionaryEntry header in headers ?? new Hashtable()) {
+			foreach (DictionaryEntry header in headers) {
 				if (!message.Headers.TryAddWithoutValidation((string)header.Key, (string)header.Value)) {
 					message.Content?.Headers.TryAddWithoutValidation((string)header.Key, (string)header.Value);
 				}
