@@ -50,7 +50,7 @@ namespace Ixdalor.Tests
         {
             string url = StartEchoServer();
             Assert.Equal("ok 200 GET  ", Request(c => c.Get(url)));
-            Assert.Equal("ok 200 POST  a=1&b=x&", Request(c => c.Post(url, new Dictionary<string, object> { { "a", 1 }, { "b", "x" } })));
+            Assert.Equal("ok 200 POST  a=1&b=x%26y%3Dz%2B%20w&", Request(c => c.Post(url, new Dictionary<string, object> { { "a", 1 }, { "b", "x&y=z+ w" } })));
             Assert.Equal("ok 200 POST application/json; charset=utf-8 {\"a\":1}", Request(c => c.PostJSON(url, new Dictionary<string, object> { { "a", 1 } })));
         }
 
@@ -75,6 +75,7 @@ namespace Ixdalor.Tests
             Assert.Equal("http://host/path?q=a%20b%26c&n=1", HttpUtils.GetUrl("http://host", "/path", parameters));
             Assert.Equal(parameters, HttpUtils.ParseQuery("q=a+b%26c&n=1"));
             Assert.Empty(HttpUtils.ParseQuery(""));
+            Assert.Equal(new Dictionary<string, string> { { "k", "YQ==" }, { "flag", "" } }, HttpUtils.ParseQuery("k=YQ==&&flag&"));
         }
 
         [Fact]

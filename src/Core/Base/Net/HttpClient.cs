@@ -78,7 +78,7 @@ namespace Ixdalor.Core.Base.Net {
                     if (requestParams != null) {
                         var sb = string.Empty;
                         foreach (var key in requestParams.Keys) {
-                            sb = string.Format("{0}{1}={2}&", sb, key, requestParams[key]);
+                            sb = string.Format("{0}{1}={2}&", sb, WWW.EscapeURL(key), WWW.EscapeURL(Convert.ToString(requestParams[key])));
                         }
                         this.body = sb;
                     }                    

@@ -13,9 +13,9 @@ namespace Ixdalor.Core.Base.Net {
                 return new Dictionary<string, string>();
             }
 
-            return query.Split('&')
-                .Select( part => part.Split('='))
-                .ToDictionary( split => WWW.UnEscapeURL(split[0]), split => WWW.UnEscapeURL(split[1]));
+            return query.Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries)
+                .Select( part => part.Split(new[] { '=' }, 2))
+                .ToDictionary( split => WWW.UnEscapeURL(split[0]), split => split.Length > 1 ? WWW.UnEscapeURL(split[1]) : string.Empty);
         }
         
         public static string Encode(Dictionary<string, string> parameters) {
