@@ -483,7 +483,7 @@ public class AdEventReporter
         AnalyticsEvent adEvent = e.Current;
         MLog.ifo("Resend Start {0} RequestId:{1}", adEvent.GetType().Name, adEvent.RequestId);
 
-        Action succeededToResendSuccess = delegate ()
+        Action resendSuccess = delegate ()
         {
             MLog.ifo("Resend Success {0} RequestId:{1}", adEvent.GetType().Name, adEvent.RequestId);
             storage.Remove(adEvent.RequestId);
@@ -501,7 +501,7 @@ public class AdEventReporter
             }
         };
 
-        Action<AdError> succeededToResendError = delegate(AdError error) {
+        Action<AdError> resendError = delegate(AdError error) {
             
             MLog.ifo("Resend Error {0} RequestId:{1} {2}", adEvent.GetType().Name, adEvent.RequestId, error);
             //purge queue when JSON error received, otherwise continues to store to queue.
@@ -528,16 +528,16 @@ public class AdEventReporter
 
         //eventResends
         if (eventType == typeof(ResumeEvent)) {
-            reporter.SendAnalyticsEvent((ResumeEvent)adEvent, succeededToResendSuccess, succeededToResendError);
+            reporter.SendAnalyticsEvent((ResumeEvent)adEvent, resendSuccess, resendError);
         }
         else if (eventType == typeof(CustomEvent)) {
-            reporter.SendCustomEvent((CustomEvent)adEvent, succeededToResendSuccess, succeededToResendError);
+            reporter.SendCustomEvent((CustomEvent)adEvent, resendSuccess, resendError);
         }
         else if (adEvent is BillingEvent) {
-            reporter.SendBillingEvent((BillingEvent)adEvent, succeededToResendSuccess, succeededToResendError);
+            reporter.SendBillingEvent((BillingEvent)adEvent, resendSuccess, resendError);
         }
         else if (eventType == typeof(AnalyticsEvent)) {
-            reporter.SendAnalyticsEvent(adEvent, succeededToResendSuccess, succeededToResendError);
+            reporter.SendAnalyticsEvent(adEvent, resendSuccess, resendError);
         }
         else {
             MLog.ef("Not supported re-send adEvent:{0}", adEvent.GetType().Name);

@@ -16,9 +16,9 @@ namespace Ixdalor.Core.Base.Net {
             POST_JSON
         }
 
-        public delegate void ResponseOnSuccessDelegate(int statsu, string content);
+        public delegate void ResponseOnSuccessDelegate(int status, string content);
         public event ResponseOnSuccessDelegate OnSuccess;
-        public delegate void ResponseOnErrorDelegate(int statsu, string content);
+        public delegate void ResponseOnErrorDelegate(int status, string content);
         public event ResponseOnErrorDelegate OnError;
 
         private const string USER_AGENT = "User-Agent";
