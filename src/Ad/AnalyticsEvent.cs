@@ -108,7 +108,7 @@ namespace Ixdalor.Ad
                 { "uiid", platform.DUID },
                 { "bundle_id", platform.BundleId },
                 { "sdk_type", platform.SDKType},
-                { "sdk_ver", "0.6.1" },
+                { "sdk_ver", Const.SDKVersion },
                 { "carrier", platform.Carrier},
                 { "event_id", StringUtil.RemoveNewline(EventId) },
                 { "launched", isFirstLaunch ? "0" : "1" },

@@ -16,10 +16,10 @@ namespace Ixdalor.Core.Base.Bridge.Handler
 			CommandResult result = new CommandResult();
 			try {
 	           	if(Runtime.IsIOS()) {
-					result.retCode = 0;
+					result.retCode = CommandResult.SUCCESS;
 					result.retValue = IOSHandler.Invoke(cmd);
 	            }else if(Runtime.IsAndroid()) {
-					result.retCode = 0;
+					result.retCode = CommandResult.SUCCESS;
 					result.retValue = AndroidHandler.Invoke(cmd);
 	            }else {
 					result = EditorHandler.Invoke(cmd);
